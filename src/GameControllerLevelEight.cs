@@ -12,6 +12,55 @@ using System;
 /// </summary>
 public class GameControllerLevelEight : MonoBehaviour
 {
+    [System.Serializable]
+    public class ScriptsL8
+    {
+        public PenaltyPauseMenu penaltyPauseMenuScript;
+    }
+
+    [System.Serializable]
+    public class ItemsL8
+    {
+        public GameObject item1AnimHolder, item2AnimHolder, item3AnimHolder, item4AnimHolder;
+        public Text item1text, item2text, item3text, item4text;
+    }
+
+    [System.Serializable]
+    public class CombosL8
+    {
+        public Image comboFull;
+        public bool combo2x, combo3x, combo4x, combo5x, combo6x;
+    }
+
+    [System.Serializable]
+    public class GamesL8
+    {
+        public GameObject game1, game2, game3, game4, game5, game6, gameTA;
+    }
+
+    [System.Serializable]
+    public class MenusL8
+    {
+        public GameObject gamePlayMenu, pauseMenu, highScoreMenu, penaltyPauseMenu, videoForCoinsMenu;
+    }
+
+    [System.Serializable]
+    public class HintL8
+    {
+        public GameObject buttonHintAnimHolder;
+        public Button btnHint;
+        public bool hintOn;
+        public float hintDisableTime, hintInactivityTime;
+        public Animator lostCoinsAnimator;
+        public int buyCoinsState, lostCoinsState;
+    }
+
+    [System.Serializable]
+    public class BingoL8
+    {
+        public int bingoStateHash;
+    }
+
     public ScriptsL8 scripts;
     public ItemsL8 items;
     public CombosL8 combos;

@@ -7,6 +7,54 @@ using UnityEngine.UI;
 
 public class GameControllerLevelFour : MonoBehaviour
 {
+	[System.Serializable]
+	public class ScriptsL4
+	{
+		public PenaltyPauseMenu penaltyPauseMenuScript;
+	}
+
+	[System.Serializable]
+	public class ItemsL4
+	{
+		public GameObject item1AnimHolder, item2AnimHolder, item3AnimHolder, item4AnimHolder;
+		public Text item1text, item2text, item3text, item4text;
+	}
+
+	[System.Serializable]
+	public class CombosL4
+	{
+		public Image comboFull;
+		public bool combo2x, combo3x, combo4x, combo5x, combo6x;
+	}
+
+	[System.Serializable]
+	public class GamesL4
+	{
+		public GameObject game1, game2, game3, game4, game5, game6, gameTA;
+	}
+
+	[System.Serializable]
+	public class MenusL4
+	{
+		public GameObject gamePlayMenu, pauseMenu, highScoreMenu, penaltyPauseMenu, videoForCoinsMenu;
+	}
+
+	[System.Serializable]
+	public class HintL4
+	{
+		public GameObject buttonHintAnimHolder;
+		public Button btnHint;
+		public bool hintOn;
+		public float hintDisableTime, hintInactivityTime;
+		public int buyCoinsState, lostCoinsState;
+	}
+
+	[System.Serializable]
+	public class BingoL4
+	{
+		public int bingoStateHash;
+	}
+
 	#region Variables declaration
 	public ScriptsL4 scripts;
 	public ItemsL4 items;

@@ -13,6 +13,55 @@ using System.Linq;
 /// </summary>
 public class GameControllerLevelNine : MonoBehaviour
 {
+    [System.Serializable]
+    public class ScriptsL9
+    {
+        public PenaltyPauseMenu penaltyPauseMenuScript;
+    }
+
+    [System.Serializable]
+    public class ItemsL9
+    {
+        public GameObject item1AnimHolder, item2AnimHolder, item3AnimHolder, item4AnimHolder;
+        public Text item1text, item2text, item3text, item4text;
+    }
+
+    [System.Serializable]
+    public class CombosL9
+    {
+        public Image comboFull;
+        public bool combo2x, combo3x, combo4x, combo5x, combo6x;
+    }
+
+    [System.Serializable]
+    public class GamesL9
+    {
+        public GameObject game1, game2, game3, game4, game5, game6, gameTA;
+    }
+
+    [System.Serializable]
+    public class MenusL9
+    {
+        public GameObject gamePlayMenu, pauseMenu, highScoreMenu, penaltyPauseMenu, videoForCoinsMenu;
+    }
+
+    [System.Serializable]
+    public class HintL9
+    {
+        public GameObject buttonHintAnimHolder;
+        public Button btnHint;
+        public bool hintOn;
+        public float hintDisableTime, hintInactivityTime;
+        public Animator lostCoinsAnimator;
+        public int buyCoinsState, lostCoinsState;
+    }
+
+    [System.Serializable]
+    public class BingoL9
+    {
+        public int bingoStateHash;
+    }
+
     //scripts
     public ScriptsL9 scripts;
 

@@ -12,6 +12,55 @@ using UnityEngine.UI;
 /// </summary>
 public class GameControllerLevelSix : MonoBehaviour
 {	
+	[System.Serializable]
+	public class ScriptsL6
+	{
+		public PenaltyPauseMenu penaltyPauseMenuScript;
+	}
+
+	[System.Serializable]
+	public class ItemsL6
+	{
+		public GameObject item1AnimHolder, item2AnimHolder, item3AnimHolder, item4AnimHolder;
+		public Text item1text, item2text, item3text, item4text;
+	}
+
+	[System.Serializable]
+	public class CombosL6
+	{
+		public Image comboFull;
+		public bool combo2x, combo3x, combo4x, combo5x, combo6x;
+	}
+
+	[System.Serializable]
+	public class GamesL6
+	{
+		public GameObject game1, game2, game3, game4, game5, game6, gameTA;
+	}
+
+	[System.Serializable]
+	public class MenusL6
+	{
+		public GameObject gamePlayMenu, pauseMenu, highScoreMenu, penaltyPauseMenu, videoForCoinsMenu;
+	}
+
+	[System.Serializable]
+	public class HintL6
+	{
+		public GameObject buttonHintAnimHolder;
+		public Button btnHint;
+		public bool hintOn;
+		public float hintDisableTime, hintInactivityTime;
+		public Animator lostCoinsAnimator;
+		public int buyCoinsState, lostCoinsState;
+	}
+
+	[System.Serializable]
+	public class BingoL6
+	{
+		public int bingoStateHash;
+	}
+
 	public ScriptsL6 scripts;
 	public ItemsL6 items;
 	public CombosL6 combos;

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 /// <summary>
@@ -13,6 +12,55 @@ using UnityEngine.UI;
 /// </summary>
 public class GameControllerLevelThree : MonoBehaviour
 {
+    [System.Serializable]
+    public class ScriptsL3
+    {
+        public PenaltyPauseMenu penaltyPauseMenuScript;
+    }
+
+    [System.Serializable]
+    public class ItemsL3
+    {
+        public GameObject item1AnimHolder, item2AnimHolder, item3AnimHolder, item4AnimHolder;
+        public Text item1text, item2text, item3text, item4text;
+    }
+
+    [System.Serializable]
+    public class CombosL3
+    {
+        public Image comboFull;
+        public bool combo2x, combo3x, combo4x, combo5x, combo6x;
+    }
+
+    [System.Serializable]
+    public class GamesL3
+    {
+        public GameObject game1, game2, game3, game4, game5, game6, gameTA;
+    }
+
+    [System.Serializable]
+    public class MenusL3
+    {
+        public GameObject gamePlayMenu, pauseMenu, highScoreMenu, penaltyPauseMenu, videoForCoinsMenu;
+    }
+
+    [System.Serializable]
+    public class HintL3
+    {
+        public GameObject buttonHintAnimHolder;
+        public Button btnHint;
+        public bool hintOn;
+        public float hintDisableTime, hintInactivityTime;
+        public Animator lostCoinsAnimator;
+        public int buyCoinsState, lostCoinsState;
+    }
+
+    [System.Serializable]
+    public class BingoL3
+    {
+        public int bingoStateHash;
+    }
+
     public ScriptsL3 scripts;
     public ItemsL3 items;
     public CombosL3 combos;

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// One sound source for each music and sound of a level.
+/// </summary>
+public class SoundManager : MonoBehaviour
+{
+	public static SoundManager Instance;
+
+	public AudioSource backgroundMusic, backgroundMenuMusic;
+	public AudioSource soundClick, soundCorrect, soundWrong, soundHintInactivity;
+	public AudioSource clock, clockEnd;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	public void BackgroundMusicPlay() { backgroundMusic.Play(); }
+	public void BackgroundMusicStop() { backgroundMusic.Stop(); }
+	public void BackgroundMenuMusicPlay() { backgroundMenuMusic.Play(); }
+	public void BackgroundMenuMusicStop() { backgroundMenuMusic.Stop(); }
+	public void SoundClickPlay() { soundClick.Play(); }
+	public void SoundCorrectPlay() { soundCorrect.Play(); }
+	public void SoundWrongPlay() { soundWrong.Play(); }
+	public void SoundHintInactivity() { soundHintInactivity.Play(); }
+	public void ClockPlay() { clock.Play(); }
+	public void ClockPlayStop() { clock.Stop(); }
+	public void ClockEndPlay() { clockEnd.Play(); }
+}
