@@ -110,7 +110,7 @@ public class Session
 		return true;
 	}
 
-	Vector3 ScreenPoint(Vector3 world)
+	public static Vector3 ScreenPoint(Vector3 world)
 	{
 		Camera camera = Camera.main;
 		float pixelsPerUnit = camera.pixelHeight / (2 * camera.orthographicSize);

@@ -412,8 +412,8 @@ public class GameControllerLevelFour : MonoBehaviour
 	{
 		if (hints.hintOn)
 		{
-			// A shown hint lasts hintDisableTime: 5 s from Awake or after an automatic hide, but
-			// only 1.5 s after DisableHint has run.
+			// A shown hint lasts hintDisableTime, 5 s, which Awake, the automatic hide below and
+			// DisableHint all set.
 			hints.hintDisableTime -= Time.deltaTime;
 			
 			if (hints.hintDisableTime <= 0)
@@ -964,7 +964,7 @@ public class GameControllerLevelFour : MonoBehaviour
 	public void DisableHint()
 	{ 
 		hints.hintOn = false;
-		hints.hintDisableTime = 1.5f;
+		hints.hintDisableTime = 5;
 		hints.hintInactivityTime = 10; //10 sekundi nakon iskjucivanja hinta, ukljucuje se animacija Waking
 		
 		GameObject[] hintArray = GameObject.FindGameObjectsWithTag("Hint");
