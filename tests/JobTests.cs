@@ -39,7 +39,7 @@ public class JobTests
 		Play p = Play.Started(world, level);
 		p.Run("tap 2");
 
-		Assert.Equal(p.controller.hiddenObjectsDictionary.Count, 0);
+		Assert.Equal(0, (int)p.controller.hiddenObjectsDictionary.Count);
 		Assert.Equal(new[] { "1", "5", "3", "4" }, Enumerable.Range(1, 4).Select(i => SlotNumber(p, i)));
 		Assert.True(p.Object(5).collider2D.enabled);
 		Assert.False(p.Object(2).collider2D.enabled);
@@ -112,7 +112,6 @@ public class JobTests
 	public void VideoForCoinsYesCreditsCoinsAndResumes(int world, int level)
 	{
 		Play p = Play.Started(world, level, coins: 5);
-		string clock = p.Clock;
 		p.Run("hint");
 		Assert.True(p["videoForCoinsMenu"].activeSelf);
 		Assert.False(p.Game.activeSelf);
@@ -154,6 +153,7 @@ public class JobTests
 		Assert.True(p["pauseMenu"].activeSelf);
 		Assert.True(Advertisement.bannerShown);
 		Assert.False(Variables.startGame);
+		Assert.True(p.Game.activeSelf);
 		p.Run("wait 1.1");
 		Assert.False(p.Game.activeSelf);
 		Assert.True(p.Sound.backgroundMenuMusic.isPlaying);
