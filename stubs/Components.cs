@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		// Every state lasts one second here.
 		internal float time;
-		public int stateHash { get; private set; }
 
 		public static int StringToHash(string name)
 		{
@@ -20,7 +19,6 @@ namespace UnityEngine
 
 		public void Play(int stateNameHash, int layer, float normalizedTime)
 		{
-			stateHash = stateNameHash;
 			time = normalizedTime;
 		}
 

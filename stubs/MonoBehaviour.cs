@@ -71,7 +71,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get { return (float)Host.now; } }
 	}
 
 	/// <summary>
