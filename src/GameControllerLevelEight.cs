@@ -478,10 +478,11 @@ public class GameControllerLevelEight : MonoBehaviour
 
     public IEnumerator WaitForAnimation(Animator animator)
     {
+        // A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
         do
         {
             yield return null;
-        } while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
+        } while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
 
         if (GeneralSettings.world2CurrentLevel == 4)
         {
@@ -560,6 +561,9 @@ public class GameControllerLevelEight : MonoBehaviour
     {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
+        // Ends a pause wait or a clock that is still running, so only the clock started once
+        // the menus have closed counts.
+        StopAllCoroutines();
         // The pause flags are not cleared here. The coroutine clears them once the menus have
         // closed.
         StartCoroutine(WaitForPauseMenuToClose());
@@ -1282,6 +1286,8 @@ public class GameControllerLevelEight : MonoBehaviour
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             Variables.pauseOn = true;
+            // The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+            StopAllCoroutines();
 
             if (GeneralSettings.world2CurrentLevel == 4)
             {

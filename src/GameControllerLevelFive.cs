@@ -478,13 +478,14 @@ public class GameControllerLevelFive : MonoBehaviour
 		// Yields at least one frame before reading the state. It then polls layer 0 until
 		// normalizedTime reaches 1, meaning the current state has played once, and only then hides
 		// the game and stops the timers.
+		// A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
 		AnimatorStateInfo animState;
 
 		do
 		{
 			yield return null;
 			animState = animator.GetCurrentAnimatorStateInfo(0);
-		}while(animState.normalizedTime<1f);
+		}while(animator.gameObject.activeInHierarchy && animState.normalizedTime<1f);
 
 		if(GeneralSettings.currentLevel==7)
 		{
@@ -556,6 +557,9 @@ public class GameControllerLevelFive : MonoBehaviour
 	{
 		BannerAndInterstital.Instance.HideBanner ();
 		menuManager.ShowMenu(menus.gamePlayMenu);
+		// Ends a pause wait or a clock that is still running, so only the clock started once
+		// the menus have closed counts.
+		StopAllCoroutines();
 		StartCoroutine(WaitForPauseMenuToClose());
 
 		if(GeneralSettings.currentLevel==7)
@@ -1187,6 +1191,8 @@ public class GameControllerLevelFive : MonoBehaviour
 			// and menu music plays.
 			Variables.startGame = false; //both stop game so actively select resume button
 			Variables.pauseOn = true;
+			// The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+			StopAllCoroutines();
 
 			if(GeneralSettings.currentLevel==7)
 			{

@@ -441,12 +441,13 @@ public class GameControllerLevelFour : MonoBehaviour
 		// The loop yields at least one frame before reading the state, so the animator has a frame
 		// to enter the state of the menu just shown. It ends once layer 0 has played through once
 		// (normalizedTime reaches 1).
+		// A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
 		do
 		{
 			yield return null;
 			
 		} 
-		while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
+		while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
 
 		#region LEVEL 5 ->MENU 1-99 DISABLE GAMES
 		if (GeneralSettings.currentLevel == 5)
@@ -506,6 +507,9 @@ public class GameControllerLevelFour : MonoBehaviour
 	{
 		BannerAndInterstital.Instance.HideBanner();//ovaj baner se inace pojavi duplo, kad se odmah u igri klikne na pause btn, a sad u startu osiguravam da  se pojavi u pravo vreme
 		menuManager.ShowMenu(menus.gamePlayMenu); 
+		// Ends a pause wait or a clock that is still running, so only the clock started once
+		// the menus have closed counts.
+		StopAllCoroutines();
 		StartCoroutine(WaitForPauseMenuToClose());
 	
 		//startuj animaciju igara na one koje su enablovane
@@ -1007,6 +1011,8 @@ public class GameControllerLevelFour : MonoBehaviour
 			// is open. VideoForCoinsYes or VideoForCoinsNo start it again along with the timer.
 			Variables.startGame = false;
 			Variables.pauseOn = true; 
+			// The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+			StopAllCoroutines();
 			
 			#region HIDE GAMES
 			if (GeneralSettings.currentLevel == 5)

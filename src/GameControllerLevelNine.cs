@@ -517,13 +517,14 @@ public class GameControllerLevelNine : MonoBehaviour
     {
         // This waits at least one frame before reading. It ends once layer 0's current state has
         // played through once (normalizedTime 1).
+        // A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
         AnimatorStateInfo animationState;
         do
         {
             yield return null;
             
             animationState = animator.GetCurrentAnimatorStateInfo(0);
-        }while(animationState.normalizedTime < 1);
+        }while(animator.gameObject.activeInHierarchy && animationState.normalizedTime < 1);
 
         if(GeneralSettings.world2CurrentLevel == 6)
         {
@@ -595,6 +596,9 @@ public class GameControllerLevelNine : MonoBehaviour
 
         menuManager.ShowMenu(menus.gamePlayMenu);
 
+        // Ends a pause wait or a clock that is still running, so only the clock started once
+        // the menus have closed counts.
+        StopAllCoroutines();
         //wait for pause menu to close
         StartCoroutine(WaitForPauseMenuToClose());
 
@@ -1244,6 +1248,8 @@ public class GameControllerLevelNine : MonoBehaviour
             //Pause the game
             Variables.startGame = false;
             Variables.pauseOn = true;
+            // The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+            StopAllCoroutines();
 
             //disable games...
             if(GeneralSettings.world2CurrentLevel == 6) //small world

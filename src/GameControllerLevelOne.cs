@@ -266,11 +266,12 @@ public class GameControllerLevelOne : MonoBehaviour {
 	/// <summary>
 	/// Waits until the first pass of the pause menu animation has finished before hiding the game.
 	/// StopAllCoroutines also ends Playtimer, so the clock does not count while paused.
+	/// A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
 	/// </summary>
 	public IEnumerator WaitForAnimation ( Animator animator ) {
 		do {
 			yield return null;
-		} while ( animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0 );
+		} while ( animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0 );
 
 
 		switch (GeneralSettings.gameNumberInLevel[0]) {
@@ -324,6 +325,9 @@ public class GameControllerLevelOne : MonoBehaviour {
 		BannerAndInterstital.Instance.HideBanner ();
 
 		menuManager.ShowMenu (menus.gamePlayMenu);
+		// Ends a pause wait or a clock that is still running, so only the clock started once
+		// the menus have closed counts.
+		StopAllCoroutines();
 		StartCoroutine(WaitForPauseMenuToClose());
 		// The game object is switched back on here only for level 0.
 		if (GeneralSettings.currentLevel == 0) {
@@ -765,6 +769,8 @@ public class GameControllerLevelOne : MonoBehaviour {
 
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			// The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+			StopAllCoroutines();
 
 			switch (GeneralSettings.gameNumberInLevel[0]) {
 			case 1:

@@ -484,11 +484,12 @@ public class GameControllerLevelSeven : MonoBehaviour
 	{
 	    // Waits at least one frame so the Animator has entered the menu state. It then waits until
 	    // layer 0 finishes one pass, and only then hides the game.
+	    // A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
 	    do 
 		{
 		    yield return null;
 		}
-		while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
+		while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f);
 	   
 	    if (GeneralSettings.world2CurrentLevel == 2) //coloring
 		{
@@ -561,6 +562,9 @@ public class GameControllerLevelSeven : MonoBehaviour
 		
 		menuManager.ShowMenu(menus.gamePlayMenu);
 
+		// Ends a pause wait or a clock that is still running, so only the clock started once
+		// the menus have closed counts.
+		StopAllCoroutines();
 		// The game is shown again at once, but the clock and Update logic restart only after both
 		// pause menus have closed.
 		StartCoroutine(WaitForPauseMenuToClose());
@@ -1179,6 +1183,8 @@ public class GameControllerLevelSeven : MonoBehaviour
 			menuManager.ShowMenu(menus.videoForCoinsMenu);
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			// The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+			StopAllCoroutines();
 			
 			if (GeneralSettings.world2CurrentLevel == 2) //coloring
 			{

@@ -434,9 +434,10 @@ public class GameControllerLevelSix : MonoBehaviour
 	{
 		// The do-while yields at least one frame so the animator has entered its new state. It
 		// then waits until layer 0 has played through once (normalizedTime 1).
+		// A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
 		do{
 			yield return null;
-		}while(animator.GetCurrentAnimatorStateInfo(0).normalizedTime<1.0f);
+		}while(animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime<1.0f);
 		
 		if(GeneralSettings.world2CurrentLevel == 0)
 		{
@@ -505,6 +506,9 @@ public class GameControllerLevelSix : MonoBehaviour
 	{
 		BannerAndInterstital.Instance.HideBanner ();
 		menuManager.ShowMenu(menus.gamePlayMenu);
+		// Ends a pause wait or a clock that is still running, so only the clock started once
+		// the menus have closed counts.
+		StopAllCoroutines ();
 		StartCoroutine (WaitForPauseMenuToClose ());
 		if(GeneralSettings.world2CurrentLevel == 0)
 		{
@@ -1113,6 +1117,8 @@ public class GameControllerLevelSix : MonoBehaviour
 			// taps.
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			// The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+			StopAllCoroutines ();
 			
 			if(GeneralSettings.world2CurrentLevel == 0)
 			{

@@ -433,11 +433,12 @@ public class GameControllerLevelTen : MonoBehaviour
 	{
 		// The do-while waits at least one frame so the Animator has entered the new state before
 		// normalizedTime is read. A value of 1 means the state has played through once.
+		// A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
 		do
 		{
 			yield return null; // wait until next frame
 		}
-		while(animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
+		while(animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
 		
 		//deactive current game if it's still active
 		if (GeneralSettings.world2CurrentLevel == 8)
@@ -509,6 +510,9 @@ public class GameControllerLevelTen : MonoBehaviour
 		BannerAndInterstital.Instance.HideBanner();
 		menuManager.ShowMenu(menus.gamePlayMenu);
 		
+		// Ends a pause wait or a clock that is still running, so only the clock started once
+		// the menus have closed counts.
+		StopAllCoroutines();
 		//should wait until pause menu closed to start game
 		StartCoroutine(WaitForPauseMenuToClose());
 		//activate Game
@@ -1072,6 +1076,8 @@ public class GameControllerLevelTen : MonoBehaviour
 			//stop game
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			// The clock stops at once; VideoForCoinsYes and VideoForCoinsNo start a new one.
+			StopAllCoroutines();
 			//deactivate game
 			if (GeneralSettings.world2CurrentLevel == 8)
 			{

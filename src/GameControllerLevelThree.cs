@@ -537,12 +537,13 @@ public class GameControllerLevelThree : MonoBehaviour
         // Waits at least one frame, then until the current state on layer 0 of the given Animator
         // has played through once (normalized time 1). Only then are the game hidden and the
         // timers stopped.
+        // A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
         do
         {
             yield return null;
             animatorStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 
-        } while (animatorStateInfo.normalizedTime < 1.0f);
+        } while (animator.gameObject.activeInHierarchy && animatorStateInfo.normalizedTime < 1.0f);
 
         #region DISABLE_ALL_GAMES_ON_THE_SCENE
         if (GeneralSettings.currentLevel == 3)
@@ -635,6 +636,9 @@ public class GameControllerLevelThree : MonoBehaviour
         #endregion
 
         #region GAME
+        // Ends a pause wait or a clock that is still running, so only the clock started once
+        // the menus have closed counts.
+        StopAllCoroutines();
         // The game is shown at once, but play, pauseOn and the timers wait until both the pause
         // menu and the penalty menu are inactive.
         StartCoroutine(WaitForPauseMenuToClose());
@@ -1279,11 +1283,11 @@ public class GameControllerLevelThree : MonoBehaviour
             #endregion
 
             #region PAUSE_GAME
-            // Play stops as in PauseGame, but the timer coroutines are not stopped here. They
-            // leave their loops when they next see startGame false. VideoForCoinsYes and
-            // VideoForCoinsNo start them again.
+            // Play stops as in PauseGame, and the timer coroutines are stopped at once.
+            // VideoForCoinsYes and VideoForCoinsNo start them again.
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
             #endregion
 
             #region GAMES

@@ -449,10 +449,11 @@ public class GameControllerLevelTwo : MonoBehaviour
         // The loop waits at least one frame before reading the state, so the check sees the
         // animator after the menu was shown. It then waits until layer 0 reaches the end of its
         // current state (normalizedTime 1).
+        // A menu hidden again, as the pause menu is under the penalty menu, ends the wait at once.
         do
         {
             yield return null;
-        } while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
+        } while (animator.gameObject.activeInHierarchy && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1);
         switch (GeneralSettings.currentLevel)
         {
             case 1:
@@ -514,6 +515,9 @@ public class GameControllerLevelTwo : MonoBehaviour
         BannerAndInterstital.Instance.HideBanner();
 
         menuManager.ShowMenu(menus.gamePlayMenu);
+        // Ends a pause wait or a clock that is still running, so only the clock started once
+        // the menus have closed counts.
+        StopAllCoroutines();
         // The play flags stay off until both pause menus have closed, so the clock and the Update
         // logic stay frozen while the menu animates out. The game object below is shown at once.
         StartCoroutine(WaitForPauseMenuToClose());
@@ -1116,8 +1120,8 @@ public class GameControllerLevelTwo : MonoBehaviour
     }
 
     /// <summary>
-    /// This pauses through the shared flags and hides the game but keeps this behaviour's
-    /// coroutines running; the clock loop ends after its current wait because startGame is false.
+    /// This pauses through the shared flags, hides the game and stops this behaviour's coroutines,
+    /// the clock included; VideoForCoinsYes and VideoForCoinsNo start a new clock.
     /// Only UnityException is caught.
     /// </summary>
     void BuyCoins()
@@ -1127,6 +1131,7 @@ public class GameControllerLevelTwo : MonoBehaviour
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
             switch (GeneralSettings.currentLevel)
             {
                 case 1:

@@ -7,7 +7,7 @@ using UnityEngine;
 public class ParticleSortLayer : MonoBehaviour {
     void Awake() {
         //Play particle systems NOT playing on awake
-        if(particleSystem.playOnAwake == false && (particleSystem.transform.name == "Particle SystemLVL_1 1" )) {
+        if(particleSystem && particleSystem.playOnAwake == false && (particleSystem.transform.name == "Particle SystemLVL_1 1" )) {
             particleSystem.playOnAwake = true;
             particleSystem.Play();
         }
@@ -22,7 +22,7 @@ public class ParticleSortLayer : MonoBehaviour {
         }
 
         // Must follow the Particles assignment above, so this named effect ends up on Background.
-        if(particleSystem.transform.name == "CvetanjeCvecaParticleSystem 1") {
+        if(particleSystem && particleSystem.transform.name == "CvetanjeCvecaParticleSystem 1") {
             particleSystem.renderer.sortingLayerName = "Background";
         }
     }

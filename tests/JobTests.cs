@@ -143,6 +143,9 @@ public class JobTests
 		string clock = p.Clock;
 		p.Run("wait 1.1");
 		Assert.NotEqual(clock, p.Clock);
+		// Answered at once: the clock that ran before the offer must not tick beside the new one.
+		p.Run("wait 2.4");
+		Assert.Equal(p.Countdown ? "00:27" : "00:03", p.Clock);
 	}
 
 	[Theory, MemberData(nameof(Play.Levels), MemberType = typeof(Play))]
@@ -171,6 +174,26 @@ public class JobTests
 		Assert.NotEqual(clock, p.Clock);
 	}
 
+	[Theory, MemberData(nameof(Play.Levels), MemberType = typeof(Play))]
+	public void ResumeBeforeOrAsThePauseAnimationEndsRunsOneClock(int world, int level)
+	{
+		Play p = Play.Started(world, level);
+		p.Run("pause");
+		p.Run("wait 0.5");
+		p.Run("resume");
+		p.Run("wait 3.5");
+		Assert.Equal(p.Countdown ? "00:27" : "00:03", p.Clock);
+
+		// Resumed in the frame where the pause animation has just played to its end.
+		p.Run("pause");
+		p.Run("wait 1.02");
+		p.Run("resume");
+		p.Run("wait 0.1");
+		Assert.True(p.Game.activeSelf);
+		Assert.True(Variables.startGame);
+		Assert.True(p.Sound.backgroundMusic.isPlaying);
+	}
+
 	[Theory, MemberData(nameof(Play.Controllers), MemberType = typeof(Play))]
 	public void ThaiSwapsEachFontByIndexAndAdjustsTheText(int world, int level)
 	{
@@ -193,6 +216,16 @@ public class JobTests
 		Assert.Equal("particle Smoke: layer Particles, not playing", s.Run("particle Smoke"));
 		Assert.Equal("particle Particle SystemLVL_1 1: layer Particles, playing", s.Run("particle Particle SystemLVL_1 1"));
 		Assert.Equal("particle CvetanjeCvecaParticleSystem 1: layer Background, playing", s.Run("particle CvetanjeCvecaParticleSystem 1 awake"));
+
+		// A legacy emitter without a ParticleSystem.
+		GameObject legacy = new GameObject("Particle SystemLVL_1 1");
+		legacy.SetActive(false);
+		legacy.AddComponent<ParticleEmitter>();
+		legacy.AddComponent<Renderer>();
+		legacy.AddComponent<ParticleSortLayer>();
+		legacy.SetActive(true);
+		Host.RunFrame(0f);
+		Assert.Equal("Particles", legacy.GetComponent<Renderer>().sortingLayerName);
 	}
 
 	[Fact]

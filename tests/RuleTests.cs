@@ -102,10 +102,14 @@ public class RuleTests
 		Assert.False(Variables.startGame);
 		p.Run("wait 2.9");
 		Assert.True(p["penaltyPauseMenu"].activeSelf);
+		Assert.False(p.Game.activeSelf);
+		Assert.True(p.Sound.backgroundMenuMusic.isPlaying);
 		p.Run("wait 0.2");
 		Assert.False(p["penaltyPauseMenu"].activeSelf);
 		Assert.True(p["gamePlayMenu"].activeSelf);
 		Assert.True(Variables.startGame);
+		Assert.True(p.Game.activeSelf);
+		Assert.True(p.Sound.backgroundMusic.isPlaying);
 	}
 
 	[Theory, MemberData(nameof(Play.Controllers), MemberType = typeof(Play))]
@@ -144,9 +148,13 @@ public class RuleTests
 		Assert.True(Variables.pauseOn);
 		p.Run("escape");
 		Assert.False(p["pauseMenu"].activeSelf);
+		// Pressed again while the pause menu is still closing.
+		p.Run("escape");
 		p.Run("wait 0.1");
 		Assert.True(Variables.startGame);
 		Assert.False(Variables.pauseOn);
+		p.Run("wait 3.5");
+		Assert.Equal(p.Countdown ? "00:27" : "00:03", p.Clock);
 	}
 
 	[Theory, MemberData(nameof(Play.Controllers), MemberType = typeof(Play))]
