@@ -1561,7 +1561,7 @@ public class GameControllerLevelEight : MonoBehaviour
 
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 origin = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 origin = Camera.main.ScreenToWorldPoint(v);
         // A zero direction makes this a point test at the screen position. It returns the name of
         // the hit object, or an empty string when nothing is hit.
         RaycastHit2D hit = Physics2D.Raycast(origin, Vector2.zero);

@@ -764,7 +764,7 @@ public class GameControllerLevelFour : MonoBehaviour
 			// The bar drains by 1/3 per second, so a full bar lasts 3 s. At 60 fps that is about
 			// 0.0056 per frame. When it reaches 0, every flag is cleared and scoring goes back to
 			// 1x.
-			combos.comboFull.fillAmount -= ((float) 1 / 3) * Time.deltaTime;
+			combos.comboFull.fillAmount -= (1f / 3) * Time.deltaTime;
 			
 			if (combos.comboFull.fillAmount <= 0)
 			{ 
@@ -774,7 +774,7 @@ public class GameControllerLevelFour : MonoBehaviour
 		else if (combos.combo3x == true) 
 		{
 			combos.combo2x = false;
-			combos.comboFull.fillAmount -= ((float) 1 / 3) * Time.deltaTime;
+			combos.comboFull.fillAmount -= (1f / 3) * Time.deltaTime;
 			
 			if (combos.comboFull.fillAmount <= 0) 
 			{ 
@@ -784,7 +784,7 @@ public class GameControllerLevelFour : MonoBehaviour
 		else if (combos.combo4x == true) 
 		{ 
 			combos.combo2x = combos.combo3x = false;
-			combos.comboFull.fillAmount -= ((float) 1 / 3) * Time.deltaTime;
+			combos.comboFull.fillAmount -= (1f / 3) * Time.deltaTime;
 			
 			if (combos.comboFull.fillAmount <= 0) 
 			{ 
@@ -794,7 +794,7 @@ public class GameControllerLevelFour : MonoBehaviour
 		else if (combos.combo5x == true) 
 		{ 
 			combos.combo2x = combos.combo3x = combos.combo4x = false;
-			combos.comboFull.fillAmount -= ((float) 1 / 3) * Time.deltaTime;
+			combos.comboFull.fillAmount -= (1f / 3) * Time.deltaTime;
 
 			if (combos.comboFull.fillAmount <= 0) 
 			{ 
@@ -804,7 +804,7 @@ public class GameControllerLevelFour : MonoBehaviour
 		else if (combos.combo6x == true) 
 		{ 
 			combos.combo2x = combos.combo3x = combos.combo4x = combos.combo5x = false;
-			combos.comboFull.fillAmount -= ((float) 1 / 3) * Time.deltaTime;
+			combos.comboFull.fillAmount -= (1f / 3) * Time.deltaTime;
 			
 			if (combos.comboFull.fillAmount <= 0) 
 			{ 

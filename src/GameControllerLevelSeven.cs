@@ -1419,7 +1419,7 @@ public class GameControllerLevelSeven : MonoBehaviour
 	public string RaycastFunct2D(Vector3 v)
 	{
 		//Set the Vector (2)//
-		Vector2 touchPos = (Vector2)Camera.main.ScreenToWorldPoint(v);
+		Vector2 touchPos = Camera.main.ScreenToWorldPoint(v);
 		// A zero-direction cast tests the single point, so it hits only enabled colliders there.
 		// That is why an object can't be tapped until EnableCollider turns it on. The method
 		// returns the name of the object hit, or String.Empty if nothing was hit.

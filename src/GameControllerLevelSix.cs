@@ -1347,7 +1347,7 @@ public class GameControllerLevelSix : MonoBehaviour
 	//raycast 2d
 	public string RaycastFunct2D(Vector3 v)
 	{
-		Vector2 tmpMousePosition = (Vector2) Camera.main.ScreenToWorldPoint(v);
+		Vector2 tmpMousePosition = Camera.main.ScreenToWorldPoint(v);
 		// A zero-direction ray returns the collider under the point. Disabled colliders are not
 		// hit, so only items enabled by EnableCollider can be picked. Returns the hit object's
 		// name, or an empty string when nothing is there.

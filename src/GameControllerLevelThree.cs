@@ -1515,7 +1515,7 @@ public class GameControllerLevelThree : MonoBehaviour
     public string RaycastFunct2D(Vector3 v)
     {
         #region TOUCH
-        Vector2 rayPos = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 rayPos = Camera.main.ScreenToWorldPoint(v);
         // A ray with zero direction acts as a point test at the touched world position. Returns
         // the hit object's name, or an empty string when nothing is there.
         RaycastHit2D hit = Physics2D.Raycast(rayPos, Vector2.zero);

@@ -1315,7 +1315,7 @@ public class GameControllerLevelTwo : MonoBehaviour
     /// </summary>
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 v2 = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
         RaycastHit2D hit = Physics2D.Raycast(v2, Vector2.zero);
         if (hit.collider != null)
         {
