@@ -230,8 +230,7 @@ public class GameControllerLevelFive : MonoBehaviour
 		}
 		else if(GeneralSettings.currentLevel == 8)
 		{
-			int gameNum = GeneralSettings.gameNumberInLevel [8];
-			switch (gameNum) {
+			switch (GeneralSettings.gameNumberInLevel[8]) {
 			case 1:
 				if (!games.gameTA.activeSelf) 
 				{
@@ -513,8 +512,7 @@ public class GameControllerLevelFive : MonoBehaviour
 		}
 		else if(GeneralSettings.currentLevel==8)
 		{
-			int gameNum = GeneralSettings.gameNumberInLevel[8];
-			switch (gameNum) {
+			switch (GeneralSettings.gameNumberInLevel[8]) {
 			case 1:
 				games.gameTA.SetActive(false);
 				break;
@@ -606,8 +604,7 @@ public class GameControllerLevelFive : MonoBehaviour
 		}
 		else if(GeneralSettings.currentLevel==8)
 		{
-			int gameNum = GeneralSettings.gameNumberInLevel[8];
-			switch (gameNum) {
+			switch (GeneralSettings.gameNumberInLevel[8]) {
 			case 1:
 				if(games.gameTA.activeSelf==false)
 				{
@@ -1026,9 +1023,7 @@ public class GameControllerLevelFive : MonoBehaviour
 	{
 		// Counters are cleared before pausing so the penalty fires once. PauseGame shows the
 		// normal pause menu, which is hidden again so only the penalty menu shows.
-		int wrongAnswersNum = 5;
-
-		if(numberOfWrongAnswers >= wrongAnswersNum)
+		if(numberOfWrongAnswers >= 5)
 		{
 			numberOfWrongAnswers = 0;
 			timerForWrongAnswers = 0f;
@@ -1238,8 +1233,7 @@ public class GameControllerLevelFive : MonoBehaviour
 			}
 			else if(GeneralSettings.currentLevel==8)
 			{
-				int gameNum = GeneralSettings.gameNumberInLevel[8];
-				switch (gameNum) {
+				switch (GeneralSettings.gameNumberInLevel[8]) {
 				case 1:
 					if(games.gameTA.activeSelf==true)
 					{
@@ -1324,8 +1318,7 @@ public class GameControllerLevelFive : MonoBehaviour
 		}
 		else if(GeneralSettings.currentLevel==8)
 		{
-			int gameNum = GeneralSettings.gameNumberInLevel[8];
-			switch (gameNum) {
+			switch (GeneralSettings.gameNumberInLevel[8]) {
 			case 1:
 				if(games.gameTA.activeSelf==false)
 				{
@@ -1400,8 +1393,7 @@ public class GameControllerLevelFive : MonoBehaviour
 		else if(GeneralSettings.currentLevel==8)
 		{
 			
-			int gameNum = GeneralSettings.gameNumberInLevel[8];
-			switch (gameNum) {
+			switch (GeneralSettings.gameNumberInLevel[8]) {
 			case 1:
 				if(games.gameTA.activeSelf==false)
 				{
