@@ -849,10 +849,9 @@ public class GameControllerLevelSix : MonoBehaviour
 	{
 		if (combos.combo2x)
 		{
-			// The bar drains at 0.33333334 per second, so a full bar empties in about 3 seconds (1
-			// / 0.33333334). That holds only if ComboByTime runs once per frame, because it scales
-			// by Time.deltaTime.
-			combos.comboFull.fillAmount -= (0.33333334f * Time.deltaTime);
+			// The bar drains a third per second, so a full bar empties in 3 seconds. That holds only
+			// if ComboByTime runs once per frame, because it scales by Time.deltaTime.
+			combos.comboFull.fillAmount -= ((1f / 3) * Time.deltaTime);
 			if (combos.comboFull.fillAmount <= 0)
 			{
 				combos.combo2x = combos.combo3x = combos.combo4x = combos.combo5x = combos.combo6x = false;
@@ -860,7 +859,7 @@ public class GameControllerLevelSix : MonoBehaviour
 		}else if (combos.combo3x)
 		{
 			combos.combo2x = false;
-			combos.comboFull.fillAmount -= (0.33333334f * Time.deltaTime);
+			combos.comboFull.fillAmount -= ((1f / 3) * Time.deltaTime);
 			if (combos.comboFull.fillAmount <= 0)
 			{
 				combos.combo2x = combos.combo3x = combos.combo4x = combos.combo5x = combos.combo6x = false;
@@ -868,7 +867,7 @@ public class GameControllerLevelSix : MonoBehaviour
 		}else if (combos.combo4x)
 		{
 			combos.combo2x = combos.combo3x = false;
-			combos.comboFull.fillAmount -= (0.33333334f * Time.deltaTime);
+			combos.comboFull.fillAmount -= ((1f / 3) * Time.deltaTime);
 			if (combos.comboFull.fillAmount <= 0)
 			{
 				combos.combo2x = combos.combo3x = combos.combo4x = combos.combo5x = combos.combo6x = false;
@@ -876,7 +875,7 @@ public class GameControllerLevelSix : MonoBehaviour
 		}else if (combos.combo5x)
 		{
 			combos.combo2x = combos.combo3x = combos.combo4x = false;
-			combos.comboFull.fillAmount -= (0.33333334f * Time.deltaTime);
+			combos.comboFull.fillAmount -= ((1f / 3) * Time.deltaTime);
 			if (combos.comboFull.fillAmount <= 0)
 			{
 				combos.combo2x = combos.combo3x = combos.combo4x = combos.combo5x = combos.combo6x = false;
@@ -884,7 +883,7 @@ public class GameControllerLevelSix : MonoBehaviour
 		}else if (combos.combo6x)
 		{
 			combos.combo2x = combos.combo3x = combos.combo4x = combos.combo5x = false;
-			combos.comboFull.fillAmount -= (0.33333334f * Time.deltaTime);
+			combos.comboFull.fillAmount -= ((1f / 3) * Time.deltaTime);
 			if (combos.comboFull.fillAmount <= 0)
 			{
 				combos.combo2x = combos.combo3x = combos.combo4x = combos.combo5x = combos.combo6x = false;
