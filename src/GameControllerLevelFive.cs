@@ -267,36 +267,36 @@ public class GameControllerLevelFive : MonoBehaviour
 	{
 		if (PlayerPrefs.GetString ("choosenLanguage") == "_th" && usingThaiFont == false) {
 			usingThaiFont=true;
-			Text[] itemText = Resources.FindObjectsOfTypeAll<Text> ();
-			for (int i=0; i< itemText.Length; i++) {
-				if (itemText[i].font == normalFonts [0]) {
-					itemText[i].font = thaiFonts [0];
-				} else if (itemText[i].font == normalFonts [1]) {
-					itemText[i].font = thaiFonts [1];
-				} else if (itemText[i].font == normalFonts [2]) {
-					itemText[i].font = thaiFonts [2];
+			Text[] texts = Resources.FindObjectsOfTypeAll<Text> ();
+			for (int i=0; i< texts.Length; i++) {
+				if (texts[i].font == normalFonts [0]) {
+					texts[i].font = thaiFonts [0];
+				} else if (texts[i].font == normalFonts [1]) {
+					texts[i].font = thaiFonts [1];
+				} else if (texts[i].font == normalFonts [2]) {
+					texts[i].font = thaiFonts [2];
 				} else {
-					itemText[i].font = thaiFonts [0];
+					texts[i].font = thaiFonts [0];
 				}
 				
 				// Text is adjusted only on the way to Thai. Switching back changes fonts but
 				// leaves the text as it is.
-				itemText[i].text=ThaiFontAdjuster.Adjust(itemText[i].text);
+				texts[i].text=ThaiFontAdjuster.Adjust(texts[i].text);
 			}
 		}
 		
 		if (PlayerPrefs.GetString ("choosenLanguage") != "_th" && usingThaiFont==true) {
 			usingThaiFont=false;
-			Text[] itemText = Resources.FindObjectsOfTypeAll<Text> ();
-			for (int i=0; i< itemText.Length; i++) {
-				if (itemText[i].font == thaiFonts [0]) {
-					itemText[i].font = normalFonts [0];
-				} else if (itemText[i].font == thaiFonts [1]) {
-					itemText[i].font = normalFonts [1];
-				} else if (itemText[i].font == thaiFonts [2]) {
-					itemText[i].font = normalFonts [2];
+			Text[] texts = Resources.FindObjectsOfTypeAll<Text> ();
+			for (int i=0; i< texts.Length; i++) {
+				if (texts[i].font == thaiFonts [0]) {
+					texts[i].font = normalFonts [0];
+				} else if (texts[i].font == thaiFonts [1]) {
+					texts[i].font = normalFonts [1];
+				} else if (texts[i].font == thaiFonts [2]) {
+					texts[i].font = normalFonts [2];
 				} else {
-					itemText[i].font = normalFonts [0];
+					texts[i].font = normalFonts [0];
 				}
 			}
 		}

@@ -934,14 +934,14 @@ public class GameControllerLevelFour : MonoBehaviour
 
 	private void HintTheObject()
 	{
-		GameObject hiddenObject = GameObject.Find("HiddenObjects");
-		int count = hiddenObject.transform.childCount; //obavezamo count != null
+		GameObject hiddenObjects = GameObject.Find("HiddenObjects");
+		int count = hiddenObjects.transform.childCount; //obavezamo count != null
 		
 		for (int i = 0; i < count; i++)//umesto obicne ftke sad koristimo pooling
 		{
 			// An enabled collider marks an item that is currently listed, so the hint goes to the
 			// first such child of HiddenObjects.
-			if (hiddenObject.transform.GetChild(i).collider2D.enabled == true)
+			if (hiddenObjects.transform.GetChild(i).collider2D.enabled == true)
 			{
 				GameObject hintObject;
 				hintObject = HintObjectPooler.instance.GetPooledObject(); 
@@ -951,8 +951,8 @@ public class GameControllerLevelFour : MonoBehaviour
 				
 				hints.hintOn = true;
 				
-				hintObject.transform.position = new Vector3(hiddenObject.transform.GetChild(i).transform.position.x, hiddenObject.transform.GetChild(i).transform.position.y, 20f);
-				hintObject.transform.rotation = hiddenObject.transform.GetChild(i).transform.rotation;
+				hintObject.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20f);
+				hintObject.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
 				hintObject.SetActive(true);
 
 				if (hintObject.activeInHierarchy) //na primer Saksija-ide dalje, a Holder-stane na vreme
@@ -1149,11 +1149,11 @@ public class GameControllerLevelFour : MonoBehaviour
 		Vector2 origin = Camera.main.ScreenToWorldPoint(v);
 		// A zero-direction ray hits only a collider lying under the point. It returns that
 		// object's name, or an empty string when there is none.
-		RaycastHit2D ray = Physics2D.Raycast( origin, Vector2.zero);
+		RaycastHit2D hit = Physics2D.Raycast( origin, Vector2.zero);
 		
 		
-		if (ray.collider != null) {
-			return ray.transform.name;
+		if (hit.collider != null) {
+			return hit.transform.name;
 		}
 		
 		return string.Empty;

@@ -1152,7 +1152,7 @@ public class GameControllerLevelNine : MonoBehaviour
         if(hiddenObjects != null)
         {
             //get first hidden object that is still clickable
-            for (int i = hiddenObjects.transform.childCount, j = 0; j < i; j++)
+            for (int childCount = hiddenObjects.transform.childCount, j = 0; j < childCount; j++)
             {
                 // The first child in hierarchy order with an enabled collider is hinted, which is
                 // an object currently on the list.

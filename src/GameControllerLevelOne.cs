@@ -881,8 +881,8 @@ public class GameControllerLevelOne : MonoBehaviour {
 	/// object's name, or an empty string when no enabled collider is there.
 	/// </summary>
 	public string RaycastFunct2D (Vector3 v) {
-	    Vector2 ray = Camera.main.ScreenToWorldPoint (v);
-		RaycastHit2D hit = Physics2D.Raycast (ray, Vector2.zero);
+	    Vector2 origin = Camera.main.ScreenToWorldPoint (v);
+		RaycastHit2D hit = Physics2D.Raycast (origin, Vector2.zero);
 		if (hit.collider != null) {
 			return hit.transform.name;
 		} 

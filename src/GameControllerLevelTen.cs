@@ -1280,8 +1280,8 @@ public class GameControllerLevelTen : MonoBehaviour
 	//objects click function
 	public string RaycastFunct2D (Vector3 v)
 	{
-		Vector2 v2 = Camera.main.ScreenToWorldPoint (v);
-		RaycastHit2D hit = Physics2D.Raycast (v2, Vector2.zero);
+		Vector2 origin = Camera.main.ScreenToWorldPoint (v);
+		RaycastHit2D hit = Physics2D.Raycast (origin, Vector2.zero);
 		if (hit.collider != null) {
 			return hit.transform.name;
 		}

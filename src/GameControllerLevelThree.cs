@@ -1083,7 +1083,7 @@ public class GameControllerLevelThree : MonoBehaviour
 
         #region OBJECT_POOLER_GET
         Ray worldRay = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Vector3 vector = worldRay.origin;
+        Vector3 position = worldRay.origin;
         GameObject crossSignWrong = WrongAnswerObjectPooler.instance.GetPooledObject();
 
 
@@ -1096,7 +1096,7 @@ public class GameControllerLevelThree : MonoBehaviour
         #region OBJECT_POOLER_SET
         // Places the cross at the tap's world x and y, with z fixed at 20, the same depth used for
         // hint markers.
-        crossSignWrong.transform.position = new Vector3(vector.x, vector.y, 20.0f);
+        crossSignWrong.transform.position = new Vector3(position.x, position.y, 20.0f);
         crossSignWrong.transform.rotation = transform.rotation;
         crossSignWrong.SetActive(true);
         #endregion   

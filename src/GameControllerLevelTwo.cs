@@ -223,53 +223,53 @@ public class GameControllerLevelTwo : MonoBehaviour
         if (PlayerPrefs.GetString("choosenLanguage") == "_th" && !usingThaiFont)
         {
             usingThaiFont = true;
-            Text[] thaiFonText = Resources.FindObjectsOfTypeAll<Text>();
-            for (int i = 0; i < thaiFonText.Length; i++)
+            Text[] texts = Resources.FindObjectsOfTypeAll<Text>();
+            for (int i = 0; i < texts.Length; i++)
             {
-                if (thaiFonText[i].font == normalFonts[0])
+                if (texts[i].font == normalFonts[0])
                 {
-                    thaiFonText[i].font = thaiFonts[0];
+                    texts[i].font = thaiFonts[0];
                 }
-                else if (thaiFonText[i].font == normalFonts[1])
+                else if (texts[i].font == normalFonts[1])
                 {
-                    thaiFonText[i].font = thaiFonts[1];
+                    texts[i].font = thaiFonts[1];
                 }
-                else if (thaiFonText[i].font == normalFonts[2])
+                else if (texts[i].font == normalFonts[2])
                 {
-                    thaiFonText[i].font = thaiFonts[2];
+                    texts[i].font = thaiFonts[2];
                 }
                 else
                 {
-                    thaiFonText[i].font = thaiFonts[0];
+                    texts[i].font = thaiFonts[0];
                 }
 
                 // Only the switch to Thai reshapes the text. Switching back changes the fonts and
                 // leaves the text as it is.
-                thaiFonText[i].text = ThaiFontAdjuster.Adjust(thaiFonText[i].text);
+                texts[i].text = ThaiFontAdjuster.Adjust(texts[i].text);
             }
         }
 
         if (PlayerPrefs.GetString("choosenLanguage") != "_th" && usingThaiFont)
         {
             usingThaiFont = false;
-            Text[] thaiFonText = Resources.FindObjectsOfTypeAll<Text>();
-            for (int i = 0; i < thaiFonText.Length; i++)
+            Text[] texts = Resources.FindObjectsOfTypeAll<Text>();
+            for (int i = 0; i < texts.Length; i++)
             {
-                if (thaiFonText[i].font == thaiFonts[0])
+                if (texts[i].font == thaiFonts[0])
                 {
-                    thaiFonText[i].font = normalFonts[0];
+                    texts[i].font = normalFonts[0];
                 }
-                else if (thaiFonText[i].font == thaiFonts[1])
+                else if (texts[i].font == thaiFonts[1])
                 {
-                    thaiFonText[i].font = normalFonts[1];
+                    texts[i].font = normalFonts[1];
                 }
-                else if (thaiFonText[i].font == thaiFonts[2])
+                else if (texts[i].font == thaiFonts[2])
                 {
-                    thaiFonText[i].font = normalFonts[2];
+                    texts[i].font = normalFonts[2];
                 }
                 else
                 {
-                    thaiFonText[i].font = normalFonts[0];
+                    texts[i].font = normalFonts[0];
                 }
             }
         }
@@ -934,15 +934,15 @@ public class GameControllerLevelTwo : MonoBehaviour
         }
         Ray touchRay = Camera.main.ScreenPointToRay(Input.mousePosition);
         Vector3 position = touchRay.origin;
-        GameObject prefab = WrongAnswerObjectPooler.instance.GetPooledObject();
+        GameObject wrongAnswerObject = WrongAnswerObjectPooler.instance.GetPooledObject();
         // With an empty pool the method returns here. The tap has already been counted, but the
         // sound, combo reset and hint removal below are skipped.
-        if (prefab == null)
+        if (wrongAnswerObject == null)
             return;
         // The x and y of the ray origin stand for the tap in world space; z is fixed at 20.
-        prefab.transform.position = new Vector3(position.x, position.y, 20);
-        prefab.transform.rotation = transform.rotation;
-        prefab.SetActive(true);
+        wrongAnswerObject.transform.position = new Vector3(position.x, position.y, 20);
+        wrongAnswerObject.transform.rotation = transform.rotation;
+        wrongAnswerObject.SetActive(true);
 
         SoundManager.Instance.SoundWrongPlay();
         ResetCombo();
@@ -1049,19 +1049,19 @@ public class GameControllerLevelTwo : MonoBehaviour
             {
                 if (hiddenObjects.transform.GetChild(i).collider2D.enabled == true)
                 {
-                    GameObject prefab = HintObjectPooler.instance.GetPooledObject();
-                    if (prefab == null) { return; }
-                    // hintOn is set only after a pooled prefab is available, so an empty pool
+                    GameObject hintObject = HintObjectPooler.instance.GetPooledObject();
+                    if (hintObject == null) { return; }
+                    // hintOn is set only after a pooled marker is available, so an empty pool
                     // leaves the hint off.
                     hints.hintOn = true;
 
-                    prefab.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20);
-                    prefab.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
-                    prefab.SetActive(true);
+                    hintObject.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20);
+                    hintObject.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
+                    hintObject.SetActive(true);
 
-                    // The button is disabled only when the prefab is really active in the
+                    // The button is disabled only when the marker is really active in the
                     // hierarchy, not just flagged active.
-                    if (prefab.activeInHierarchy)
+                    if (hintObject.activeInHierarchy)
                     {
                         DisableBtnHint();
                     }
@@ -1315,8 +1315,8 @@ public class GameControllerLevelTwo : MonoBehaviour
     /// </summary>
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
-        RaycastHit2D hit = Physics2D.Raycast(v2, Vector2.zero);
+        Vector2 origin = Camera.main.ScreenToWorldPoint(v);
+        RaycastHit2D hit = Physics2D.Raycast(origin, Vector2.zero);
         if (hit.collider != null)
         {
             return hit.transform.name;
