@@ -345,7 +345,7 @@ public class GameControllerLevelSeven : MonoBehaviour
 			// Check btnHints Inactivity for 10 sec
 			HintBtnInactivity();
 			
-			// Part 1: Disable Hint after some seconds
+			// Disable Hint after some seconds
 			DisableHintAfterSeconds();
 			
 			// Penalty; Pause game after 5 wrong answers
@@ -454,7 +454,7 @@ public class GameControllerLevelSeven : MonoBehaviour
 		}
 	}
 //-----------------------------------------------------------------------------
-// Part 1: Disable Hint after some seconds
+// Disable Hint after some seconds
 	void DisableHintAfterSeconds()
 	{
 		if(hints.hintOn)
