@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class CoinsWinAnimEvent : MonoBehaviour
 {
-	public CoinsWinAnimEvent ()
-	{
-	}
     public void DisableCoinsWinGO()
     {
         // Deactivates the parent, so the whole coin-win display hides, not just this object.
